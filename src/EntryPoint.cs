@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using Awesome.Iiko.ViewSession;
+using Plugin.Extensions;
+using Resto.Front.Api;
+using Resto.Front.Api.Attributes;
+using Serilog;
+
+namespace Plugin
+{
+    [PluginLicenseModuleId(Consts.PluginLicenseModuleId)]
+    public sealed class EntryPoint : IFrontPlugin
+    {
+        private readonly Stack<IDisposable> subscriptions;
+
+        /// <summary>
+        ///     Точка входа
+        /// </summary>
+        public EntryPoint()
+        {
+            subscriptions = new Stack<IDisposable>();
+
+            try
+            {
+                InitializeComponents();
+                ViewSession.Initialize();
+
+                SailPlayPlugin.Plugin.Run(subscriptions, Consts.ProjectName, Consts.ReleaseType, Consts.ReleaseVersion);
+
+                Log.Warning("Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}",
+                    Consts.ProjectName, Consts.ReleaseVersion, Consts.ReleaseType);
+            }
+            catch (Exception e)
+            {
+                PluginContext.Log.Error(e.Message, e);
+            }
+        }
+
+        private void InitializeComponents()
+        {
+            InitializeLogger();
+            SailPlayPlugin.PluginContext.Initialize();
+        }
+
+        private static void InitializeLogger()
+        {
+            void UseSentrySerilog(Sentry.Serilog.SentrySerilogOptions item)
+            {
+                item.Dsn = Consts.SentryDsn;
+                item.SendDefaultPii = true;
+                item.StackTraceMode = Sentry.StackTraceMode.Enhanced;
+                item.MaxBreadcrumbs = 100;
+                item.Environment = Consts.ReleaseType;
+                item.Release = Consts.ReleaseVersion;
+                item.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
+                item.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
+                item.DefaultTags.Add("ProjectName", Consts.ProjectName);
+                item.DefaultTags.Add("SourceName", Consts.SourceName);
+                item.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
+                item.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
+                AddIikoTags(item);
+            }
+
+
+            Log.Logger = new LoggerConfiguration()
+                .Enrich.WithProperty("ProjectName", Consts.ProjectName, false)
+                .Enrich.WithProperty("SourceName", Consts.SourceName, false)
+                .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion, false)
+                .Enrich.WithProperty("ReleaseType", Consts.ReleaseType, false)
+                .WriteTo.Sentry(UseSentrySerilog)
+                .WriteTo.IikoSink()
+                .CreateLogger();
+        }
+
+        private static void AddIikoTags(Sentry.Serilog.SentrySerilogOptions item)
+        {
+            var terminal = PluginContext.Operations.GetHostTerminal();
+            item.DefaultTags.Add("TerminalId", terminal.Id.ToString());
+            item.DefaultTags.Add("TerminalName", terminal.Name);
+            var restaurant = PluginContext.Operations.GetHostRestaurant();
+            item.DefaultTags.Add("RestaurantName", restaurant.Name);
+            item.DefaultTags.Add("DepartmentCode", restaurant.DepartmentCode);
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                SailPlayPlugin.Plugin.Stop();
+            }
+            catch (InvalidComObjectException)
+            {
+            }
+            catch (Exception e)
+            {
+                PluginContext.Log.Error(e.Message, e);
+            }
+
+            while (subscriptions.Any())
+            {
+                try
+                {
+                    subscriptions.Pop().Dispose();
+                }
+                catch (InvalidComObjectException)
+                {
+                }
+                catch (Exception e)
+                {
+                    PluginContext.Log.Error(e.Message, e);
+                }
+            }
+
+            try
+            {
+                ViewSession.Shutdown();
+            }
+            catch (Exception e)
+            {
+                PluginContext.Log.Error(e.Message, e);
+            }
+
+            Log.CloseAndFlush();
+            PluginContext.Log.Info("Plugin stopped.");
+        }
+    }
+}
